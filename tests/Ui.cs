@@ -25,7 +25,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
         // Answers for the coming message boxes, in order; OK where none is left.
         public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         readonly List<Exception> errors = new List<Exception>();
-        readonly HashSet<Form> answered = new HashSet<Form>();
+        readonly Dictionary<Form, DialogResult> answered = new Dictionary<Form, DialogResult>();
         readonly System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 50 };
 
         /// <summary>Opens the main window; with ids, the module is given that meter list and activated.</summary>
@@ -49,9 +49,14 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f.GetType().Name != "MessageBoxForm" || !answered.Add(f)) continue;
-                Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+                if (f.GetType().Name != "MessageBoxForm") continue;
+                if (!answered.ContainsKey(f))
+                {
+                    Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    answered[f] = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+                }
+                // Set again on each tick, in case the box was answered before its modal loop began.
+                f.DialogResult = answered[f];
             }
         }
 
