@@ -54,6 +54,10 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 			byte BaudRate=0x00;
 			string Str;
 			byte i;
+			// The module's list is read into the dialog's own copy: Globals keeps the main window's
+			// list, which its status timer walks row by row until Reset reads the module again.
+			byte PMIDCount=0;
+			byte[] PMIDArray=new byte[45];
 
 			if (UpdateFlag == 0)
 			{
@@ -93,7 +97,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 			ComboBox_BaudRate.SelectedIndex=(int)BaudRate;
 
 			//Get Set The Power Meter.
-			ret = I8120PM.I8120PM_GetPMIDs(Globals.Main_Slot,ref Globals.Main_PMIDCount,Globals.Main_PMIDArray);
+			ret = I8120PM.I8120PM_GetPMIDs(Globals.Main_Slot,ref PMIDCount,PMIDArray);
 			if (ret != 0)
 			{
 				MessageBox.Show("Error : "+ret);
@@ -101,13 +105,13 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 			}
 			// Checking an item fires ItemCheck, which raises New_PMIDCount. That is how the count
 			// starts out matching the IDs stored on the module.
-			for (i = 0; i < Globals.Main_PMIDCount; i++)
+			for (i = 0; i < PMIDCount; i++)
 			{
 				// The list holds 256 items whose index equals the meter ID, so any byte ID has a
 				// matching row.
-				ListView_PowerMeter.Items[Globals.Main_PMIDArray[i]].Checked=true;
+				ListView_PowerMeter.Items[PMIDArray[i]].Checked=true;
 			}
-			Str="( " + Globals.Main_PMIDCount+" Meters Selected )"; 
+			Str="( " + PMIDCount+" Meters Selected )"; 
 			Label_SelectedCount.Text=Str;
 
 

@@ -327,7 +327,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             int x1 = (this.Size.Width - Form_Parameter.Size.Width) / 2;
             int y1 = (this.Size.Height - Form_Parameter.Size.Height) / 2;
             Form_Parameter.Location = new System.Drawing.Point(x1, y1);		// place dialog CForm_Parameter on center of form Main
-            // ShowDialog is modal, so the timers' handlers do not run while the dialog is open.
+            // ShowDialog is modal, but the timers' handlers keep running while the dialog is open.
             Form_Parameter.ShowDialog();                    // open dialog CForm_Parameter
         }
 		#endregion

@@ -123,6 +123,13 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                     Ui.Click(d, "Btn_SetPMIDs");
                 });
                 Assert.Equal(new byte[] { 0x01, 0x02, 0x03 }, StoredIDs());
+                // Opened again before Reset, while the main window still lists two rows.
+                ui.InDialog<CForm_Parameter>("Btn_Parameter", d =>
+                {
+                    Ui.Pump(700);
+                    Assert.Equal("( 3 Meters Selected )", Ui.Find<Label>(d, "Label_SelectedCount").Text);
+                });
+                Assert.Equal(new[] { "ID = 0x02", "ID = 0x01" }, ui.Rows());
                 Ui.Click(ui.Main, "Btn_ResetFirmware");
                 Assert.Equal(new[] { "ID = 0x01", "ID = 0x02", "ID = 0x03" }, ui.Rows());
             }
