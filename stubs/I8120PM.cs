@@ -248,10 +248,13 @@ namespace I8120PM_DotNET
         public static uint I8120PM_SetNewPMIDCMD(byte slot, byte oldId, byte newId)
         {
             uint err = Check(slot);
-            if (err != 0 || !meters.ContainsKey(oldId) || meters.ContainsKey(newId)) return err;
-            meters[newId] = meters[oldId];
-            meters.Remove(oldId);
-            return Request(slot, "NewID", newId);
+            if (err == 0 && meters.ContainsKey(oldId) && !meters.ContainsKey(newId))
+            {
+                meters[newId] = meters[oldId];
+                meters.Remove(oldId);
+                replies.Add("NewID" + newId);
+            }
+            return err;
         }
 
         public static uint I8120PM_SetNewPMIDResp(byte slot, byte newId, ref ulong status)

@@ -16,22 +16,22 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
         [InlineData("en-US", NotActive)]
         public void Start_OpensTheWindowInTheCulturesLanguage(string culture, string message)
         {
-            CultureInfo ui = Thread.CurrentThread.CurrentUICulture, regional = Thread.CurrentThread.CurrentCulture;
+            CultureInfo savedUI = Thread.CurrentThread.CurrentUICulture, savedRegional = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
             try
             {
-                using (var ui2 = new Ui())
+                using (var ui = new Ui())
                 {
-                    Assert.Equal("CAN Power Meter XPe v1.2", ui2.Main.Text);
-                    Assert.True(ui2.Main.Visible);
-                    Ui.Click(ui2.Main, "Btn_Start");
-                    Assert.Equal(new[] { message }, ui2.Messages);
+                    Assert.Equal("CAN Power Meter XPe v1.2", ui.Main.Text);
+                    Assert.True(ui.Main.Visible);
+                    Ui.Click(ui.Main, "Btn_Start");
+                    Assert.Equal(new[] { message }, ui.Messages);
                 }
             }
             finally
             {
-                Thread.CurrentThread.CurrentUICulture = ui;
-                Thread.CurrentThread.CurrentCulture = regional;
+                Thread.CurrentThread.CurrentUICulture = savedUI;
+                Thread.CurrentThread.CurrentCulture = savedRegional;
             }
         }
 
