@@ -88,9 +88,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             {
                 SetRatios(0x01, 1, 100, 5);
                 Ui.Click(ui.Main, "Btn_Start");
-                var list = Ui.Find<ListView>(ui.Main, "ListView_AllMeter");
-                list.Items[0].Selected = true;
-                Ui.Pump(700);
+                ui.Choose(0);
                 Assert.StartsWith("V: 111.00000", Ui.Find<TextBox>(ui.Main, "TBox_CH1").Text);
                 ui.Answers.Enqueue(DialogResult.Yes);
                 ui.InDialog<CForm_AdvancedParameter>("Button_AdvancedParameter", d =>

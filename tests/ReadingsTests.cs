@@ -7,14 +7,6 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
 {
     public class ReadingsTests
     {
-        static void Choose(Ui ui, int row)
-        {
-            var list = Ui.Find<ListView>(ui.Main, "ListView_AllMeter");
-            list.SelectedItems.Clear();
-            list.Items[row].Selected = true;
-            Ui.Pump(700);
-        }
-
         static string Channel(Ui ui, int n) { return Ui.Find<TextBox>(ui.Main, "TBox_CH" + n).Text; }
 
         // Job 5: Reset reads the module's meter list again.
@@ -36,7 +28,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             using (var ui = new Ui(0x01))
             {
                 Ui.Click(ui.Main, "Btn_Start");
-                Choose(ui, 0);
+                ui.Choose(0);
                 string before = Channel(ui, 1);
                 Ui.Pump(700);
                 Assert.NotEqual(before, Channel(ui, 1));
@@ -64,7 +56,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             using (var ui = new Ui(0x01, 0x02))
             {
                 Ui.Click(ui.Main, "Btn_Start");
-                Choose(ui, 0);
+                ui.Choose(0);
                 string[] names = { "V: ", "I: ", "kW: ", "kvar: ", "kVA: ", "PF: ", "kWh : ", "kvarh : ", "kVAh : " };
                 for (int n = 1; n <= 4; n++)
                 {
@@ -76,7 +68,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 I8120PM.I8120PM_ReadAllData_FLOAT(Ui.Slot, 0x01, ref count, values);
                 string first = Channel(ui, 1).Split('\r')[0];
                 Assert.Equal(string.Format("V: {0:0.00000}", values[0]), first);
-                Choose(ui, 1);
+                ui.Choose(1);
                 Assert.NotEqual(first, Channel(ui, 1).Split('\r')[0]);
             }
         }

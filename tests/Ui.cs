@@ -102,6 +102,15 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             if (failed != null) throw new Exception("in " + typeof(T).Name, failed);
         }
 
+        /// <summary>Picks one meter row of the main window, as a click would, and lets the reading timer tick.</summary>
+        public void Choose(int row)
+        {
+            var list = Find<ListView>(Main, "ListView_AllMeter");
+            list.SelectedItems.Clear();
+            list.Items[row].Selected = true;
+            Pump(700);
+        }
+
         public string[] Rows()
         {
             return Find<ListView>(Main, "ListView_AllMeter").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
