@@ -391,7 +391,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             GBox_Ratio.Text = "Meter / PT / CT Ratio";
             ComboBox_PowerMeterID.Items.Clear();
             // With no known meters the list stays empty and SelectedIndex stays -1. The read and
-            // write handlers index Main_PMIDArray with it.
+            // write handlers then do nothing.
             if (Globals.Main_PMIDCount != 0)
             {
                 for (int i = 0, loopTo = Globals.Main_PMIDCount - 1; i <= loopTo; i++)
@@ -399,7 +399,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
                     string PMIDString = "ID = 0x" + Globals.Main_PMIDArray[i].ToString("X2");
                     ComboBox_PowerMeterID.Items.Add(PMIDString);
                 }
-                // Selects the first meter so a handler never sees -1 while the list has entries.
+                // Selects the first meter; text typed into the list still leaves it at -1.
                 ComboBox_PowerMeterID.SelectedIndex = 0;
             }
             // Each ID list has 256 entries built in ascending order, so index 0 is ID 0x00. These
@@ -417,6 +417,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             byte PMID;
             ushort Meter_Ratio = 0, PT_Ratio = 0, CT_Ratio = 0;
             string ErrStr;
+            // Nothing is read while no meter is chosen.
+            if (ComboBox_PowerMeterID.SelectedIndex < 0)
+                return;
             // The list index picks the ID from Main_PMIDArray, e.g. the third entry gives
             // Main_PMIDArray[2].
             PMID = Globals.Main_PMIDArray[ComboBox_PowerMeterID.SelectedIndex];
@@ -483,6 +486,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             uint Val;
             ulong Stat = 0;
             string ErrStr;
+            // Nothing is written while no meter is chosen.
+            if (ComboBox_PowerMeterID.SelectedIndex < 0)
+                return;
             var PMID = Globals.Main_PMIDArray[ComboBox_PowerMeterID.SelectedIndex];
             if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
             {
@@ -501,11 +507,13 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             {
                 return;
             }
-            // int.Parse reads the text with the current culture. Empty text, fractions and hex all
-            // end up here and stop the write with a message.
+            // int.Parse reads the text with the current culture. Empty text, fractions, hex and
+            // values above 65535, which the meter cannot hold, all end up here and stop the write
+            // with a message.
             try
             {
                 Meter_Ratio = int.Parse(TxtBox_MeterRatio.Text);
+                if (Meter_Ratio > ushort.MaxValue) throw new OverflowException();
             }
             catch (Exception)
             {
@@ -527,6 +535,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             try
             {
                 PT_Ratio = int.Parse(TxtBox_PTRatio.Text);
+                if (PT_Ratio > ushort.MaxValue) throw new OverflowException();
             }
             catch (Exception)
             {
@@ -548,6 +557,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             try
             {
                 CT_Ratio = int.Parse(TxtBox_CTRatio.Text);
+                if (CT_Ratio > ushort.MaxValue) throw new OverflowException();
             }
             catch (Exception)
             {
@@ -566,7 +576,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
                 MessageBox.Show(ErrStr, "Power Meter Master Utility", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
-            // Only negative values are refused. Zero passes all three checks and is sent.
+            // Here only negative values are refused. Zero passes all three checks and is sent.
             if (Meter_Ratio < 0)
             {
                 if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
@@ -618,8 +628,8 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
                 MessageBox.Show(ErrStr, "Power Meter Master Utility", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
-            // The meter takes each ratio as an unsigned 16-bit value. The negative checks above
-            // keep the sign out of the cast.
+            // The meter takes each ratio as an unsigned 16-bit value. The checks above keep each
+            // value within 0..65535, so the cast changes none.
             Val = I8120PM.I8120PM_SetRatioCMD(Globals.Main_Slot, PMID, (ushort)Meter_Ratio, (ushort)PT_Ratio, (ushort)CT_Ratio);
             if (Val != 0)
             {
@@ -689,6 +699,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             byte PMID;
             ushort Version = 0;
             string ErrStr;
+            // Nothing is read while no meter is chosen.
+            if (ComboBox_PowerMeterID.SelectedIndex < 0)
+                return;
             PMID = Globals.Main_PMIDArray[ComboBox_PowerMeterID.SelectedIndex];
             // Stops if the query command fails, so the label keeps its previous text.
             var rVal_ = I8120PM.I8120PM_GetPMFirmVerCMD(Globals.Main_Slot, PMID); uint rVal = rVal_; if (rVal != 0)
@@ -758,6 +771,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             uint rVal;
             ulong Stat = 0;
             string ErrStr;
+            // Nothing is changed while text typed into an ID list leaves no ID chosen.
+            if (ComboBox_OldPowerMeterID.SelectedIndex < 0 || ComboBox_NewPowerMeterID.SelectedIndex < 0)
+                return;
             if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
             {
                 ErrStr = "這個動作將會改變電錶的軟體站號，把原本的電錶站號修改到新的站號體.  " + '\n' + "您確定要執行這個動作嗎?";

@@ -147,6 +147,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 		private void Btn_SetBaudRate_Click(object sender, System.EventArgs e)
 		{
 			uint ret;
+			// Nothing is stored while no rate is chosen, e.g. after a failed read or typed text.
+			if (ComboBox_BaudRate.SelectedIndex < 0)
+				return;
 			byte BaudRate = Convert.ToByte(ComboBox_BaudRate.SelectedIndex);
 
 			ret=I8120PM.I8120PM_SetBaudRate(Globals.Main_Slot,(byte)BaudRate);

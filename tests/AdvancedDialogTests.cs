@@ -107,12 +107,14 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
         }
 
         [Fact]
-        public void WriteRatios_RefusesNoNotANumberAndNegative()
+        public void WriteRatios_RefusesNoNotANumberNegativeAndAbove65535()
         {
             using (var ui = new Ui(0x01))
             {
                 SetRatios(0x01, 1, 100, 5);
                 ui.Answers.Enqueue(DialogResult.No);
+                ui.Answers.Enqueue(DialogResult.Yes);
+                ui.Answers.Enqueue(DialogResult.OK);
                 ui.Answers.Enqueue(DialogResult.Yes);
                 ui.Answers.Enqueue(DialogResult.OK);
                 ui.Answers.Enqueue(DialogResult.Yes);
@@ -124,10 +126,30 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                     Ui.Click(d, "Button_SetMeterRatio");
                     Type(d, "2", "150", "-1");
                     Ui.Click(d, "Button_SetMeterRatio");
+                    Type(d, "2", "70000", "5");
+                    Ui.Click(d, "Button_SetMeterRatio");
                 });
                 Assert.Equal(new ushort[] { 1, 100, 5 }, Ratios(0x01));
                 Assert.Equal(new[] { WriteAsk, WriteAsk, "The PT Ratio ( abc ) is not a correct number. \r\n Please check again!!",
-                    WriteAsk, "The CT Ratio ( -1 ) is not a postive number. \r\n Please check again!!" }, ui.Messages);
+                    WriteAsk, "The CT Ratio ( -1 ) is not a postive number. \r\n Please check again!!",
+                    WriteAsk, "The PT Ratio ( 70000 ) is not a correct number. \r\n Please check again!!" }, ui.Messages);
+            }
+        }
+
+        [Fact]
+        public void ReadWriteAndFirmware_WithNoKnownMeterDoNothing()
+        {
+            using (var ui = new Ui(0x01))
+            {
+                I8120PM.I8120PM_SetPMIDs(Ui.Slot, 0, new byte[45]);
+                Ui.Click(ui.Main, "Btn_ResetFirmware");
+                ui.InDialog<CForm_AdvancedParameter>("Button_AdvancedParameter", d =>
+                {
+                    foreach (string button in new[] { "Button_GetMeterRatio", "Button_SetMeterRatio", "Button_ReadPowerMeterFirmware" })
+                        Ui.Click(d, button);
+                    Assert.Equal("Firmware Ver : No Information", Ui.Find<Label>(d, "Label_PMFirmwareVersion").Text);
+                });
+                Assert.Empty(ui.Messages);
             }
         }
 
@@ -167,7 +189,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
         }
 
         [Fact]
-        public void ChangeID_RefusesNoAndAnOldIDWithNoMeter()
+        public void ChangeID_RefusesNoAnOldIDWithNoMeterAndTypedText()
         {
             using (var ui = new Ui(0x01))
             {
@@ -177,9 +199,12 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 {
                     ChangeID(d, 0x03, 0x05);
                     ChangeID(d, 0x20, 0x06);
+                    Ui.Find<ComboBox>(d, "ComboBox_OldPowerMeterID").SelectedIndex = 0x03;
+                    Ui.Find<ComboBox>(d, "ComboBox_NewPowerMeterID").SelectedIndex = -1;   // as typed text leaves it
+                    Ui.Click(d, "Button_ChangePowerMeterID");
                 });
                 Assert.True(Answers(0x03));
-                Assert.False(Answers(0x05));
+                Assert.False(Answers(0x05) || Answers(0xFF));
                 Assert.Equal(new[] { ChangeAsk, ChangeAsk,
                     "Changing the Power Meter Response from old ID(0x20) to new ID(0x06) Error : 3" }, ui.Messages);
             }

@@ -58,7 +58,10 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 I8120PM.I8120PM_SetBaudRate(Ui.Slot, 2);
                 ui.InDialog<CForm_Parameter>("Btn_Parameter", d =>
                 {
-                    Ui.Find<ComboBox>(d, "ComboBox_BaudRate").SelectedIndex = 0;
+                    var rates = Ui.Find<ComboBox>(d, "ComboBox_BaudRate");
+                    rates.SelectedIndex = -1;   // as typed text leaves it
+                    Ui.Click(d, "Btn_SetBaudRate");
+                    rates.SelectedIndex = 0;
                     Ui.Click(d, "Btn_SetBaudRate");
                 });
                 byte baud = 9;
