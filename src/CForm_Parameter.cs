@@ -82,19 +82,23 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 				(byte) DllVersion&0x0F);
 			TBox_DLLVer.Text=Str;
 
-			I8120PM.I8120PM_GetAutoRespTime(Globals.Main_Slot,ref Time);
-			TBox_AutoRespTime.Text=Time.ToString();
+			ret=I8120PM.I8120PM_GetAutoRespTime(Globals.Main_Slot,ref Time);
+			//If Read Auto Response Time Error, Show The Error.
+			if (ret != 0)
+				MessageBox.Show(String.Format("Read Auto Response Time Error {0}",ret));
+			else
+				TBox_AutoRespTime.Text=Time.ToString();
 
 			ret=I8120PM.I8120PM_GetBaudRate(Globals.Main_Slot,ref BaudRate);
-			//If Read Baud Rate Error, Show The Error.
+			//If Read Baud Rate Error, Show The Error; the meter IDs are still read below.
 			if (ret != 0)
 			{
 				Str=String.Format("Read Baud Rate Error {0}",ret);
 				MessageBox.Show(Str);
-				return;
 			}
-			// The baud code is used directly as the combo index: 0 = 125K, 1 = 250K, 2 = 500K.
-			ComboBox_BaudRate.SelectedIndex=(int)BaudRate;
+			else
+				// The baud code is used directly as the combo index: 0 = 125K, 1 = 250K, 2 = 500K.
+				ComboBox_BaudRate.SelectedIndex=(int)BaudRate;
 
 			//Get Set The Power Meter.
 			ret = I8120PM.I8120PM_GetPMIDs(Globals.Main_Slot,ref PMIDCount,PMIDArray);
