@@ -329,6 +329,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             Form_Parameter.Location = new System.Drawing.Point(x1, y1);		// place dialog CForm_Parameter on center of form Main
             // ShowDialog is modal, but the timers' handlers keep running while the dialog is open.
             Form_Parameter.ShowDialog();                    // open dialog CForm_Parameter
+            Form_Parameter.Dispose();                       // a closed modal dialog is only hidden
         }
 		#endregion
 
@@ -363,6 +364,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             int y1 = (this.Size.Height - Form_AdvancedParameter.Size.Height) / 2;
             Form_AdvancedParameter.Location = new System.Drawing.Point(x1, y1);		// place dialog CForm_AdvancedParameter on center of form Main
             Form_AdvancedParameter.ShowDialog();                    // open dialog CForm_AdvancedParameter
+            Form_AdvancedParameter.Dispose();                       // a closed modal dialog is only hidden
         }
         #endregion
 		#endregion
@@ -376,6 +378,13 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
         private void ComboBox_Slot_SelectedValueChanged(object sender, EventArgs e)
         {
+            // A module activated in the slot chosen before is closed, so nothing talks to the new
+            // slot as if it were active until Active is pressed for it.
+            if (IsActive == 1)
+            {
+                I8120PM.I8120PM_CloseModule(Globals.Main_Slot);
+                IsActive = 0;
+            }
             // Combo index 0..7 maps to slot 1..8.
             Globals.Main_Slot = Convert.ToByte(ComboBox_Slot.SelectedIndex + 1);
         }
@@ -420,9 +429,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
         private void Form_Main_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Main_Slot is always 1..8 once the combo box is initialised, so CloseModule is called
-            // on exit even if Active was never pressed.
-            if (Globals.Main_Slot != 100)       // you had been active the module
+            // IsActive is 1 only while the module in Main_Slot is active, so a module never
+            // activated, or already closed by a slot change, is not closed again.
+            if (IsActive == 1)       // you had been active the module
             {
                 I8120PM.I8120PM_CloseModule(Globals.Main_Slot); // Close module, you should execute this function before you close the program
             }
@@ -462,7 +471,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
             // I-8120PM_ReadAllData_FLOAT:
             // Read all measurements from PMID of channel 1~4. unit: floating-point type                   
-            I8120PM.I8120PM_ReadAllData_FLOAT(Globals.Main_Slot, (byte)Selected_PMID, ref str, val);
+            Ret = I8120PM.I8120PM_ReadAllData_FLOAT(Globals.Main_Slot, (byte)Selected_PMID, ref str, val);
 
             // The box is cleared once per channel and then filled with the nine lines built below,
             // in the order V, I, kW, kvar, kVA, PF, kWh, kvarh, kVAh.
@@ -472,6 +481,8 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
                 if (i == 1) TBox_CH2.Text = "";
                 if (i == 2) TBox_CH3.Text = "";
                 if (i == 3) TBox_CH4.Text = "";
+                // A failed read leaves the boxes empty instead of showing zeros as readings.
+                if (Ret != 0) continue;
 
                 for (uint j = 0; j < 9; j++)
                 {
@@ -602,9 +613,10 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             // Display power meters CAN bus status
             for (byte j = 0; j < Globals.Main_PMIDCount; j++)
             {
-                // The return value is not checked, so on error Meter_CAN_ok keeps the value from
-                // the previous meter or the bus read.
-                I8120PM.I8120PM_GetPowerMeterStatus(Globals.Main_Slot, Globals.Main_PMIDArray[j], ref Meter_CAN_ok);
+                // A failed status read shows the off lamp, as for the bus above.
+                Ret = I8120PM.I8120PM_GetPowerMeterStatus(Globals.Main_Slot, Globals.Main_PMIDArray[j], ref Meter_CAN_ok);
+                if (Ret != 0)
+                    Meter_CAN_ok = 1;
                 // Row j is taken to be meter j; this holds only while the list was filled from the
                 // same PMID array.
                 ListViewItem ListItem_One = ListView_AllMeter.Items[j];
