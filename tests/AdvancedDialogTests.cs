@@ -112,12 +112,8 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             using (var ui = new Ui(0x01))
             {
                 SetRatios(0x01, 1, 100, 5);
-                ui.Answers.Enqueue(DialogResult.No);
-                ui.Answers.Enqueue(DialogResult.Yes);
-                ui.Answers.Enqueue(DialogResult.OK);
-                ui.Answers.Enqueue(DialogResult.Yes);
-                ui.Answers.Enqueue(DialogResult.OK);
-                ui.Answers.Enqueue(DialogResult.Yes);
+                foreach (var answer in new[] { DialogResult.No, DialogResult.Yes, DialogResult.OK, DialogResult.Yes, DialogResult.OK, DialogResult.Yes })
+                    ui.Answers.Enqueue(answer);
                 ui.InDialog<CForm_AdvancedParameter>("Button_AdvancedParameter", d =>
                 {
                     Type(d, "2", "150", "5");
