@@ -195,9 +195,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 {
                     ChangeID(d, 0x03, 0x05);
                     ChangeID(d, 0x20, 0x06);
-                    Ui.Find<ComboBox>(d, "ComboBox_OldPowerMeterID").SelectedIndex = 0x03;
-                    Ui.Find<ComboBox>(d, "ComboBox_NewPowerMeterID").SelectedIndex = -1;   // as typed text leaves it
-                    Ui.Click(d, "Button_ChangePowerMeterID");
+                    ChangeID(d, 0x03, -1);   // -1 as typed text leaves it
                 });
                 Assert.True(Answers(0x03));
                 Assert.False(Answers(0x05) || Answers(0xFF));
