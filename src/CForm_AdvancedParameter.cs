@@ -394,7 +394,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             // write handlers then do nothing.
             if (Globals.Main_PMIDCount != 0)
             {
-                for (int i = 0, loopTo = Globals.Main_PMIDCount - 1; i <= loopTo; i++)
+                for (int i = 0; i < Globals.Main_PMIDCount; i++)
                 {
                     string PMIDString = "ID = 0x" + Globals.Main_PMIDArray[i].ToString("X2");
                     ComboBox_PowerMeterID.Items.Add(PMIDString);
@@ -425,7 +425,8 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             PMID = Globals.Main_PMIDArray[ComboBox_PowerMeterID.SelectedIndex];
             // A nonzero return from the query means the command was not sent. The handler stops
             // before waiting or fetching.
-            var rVal_ = I8120PM.I8120PM_GetRatioCMD(Globals.Main_Slot, PMID); uint rVal = rVal_; if (rVal != 0)
+            uint rVal = I8120PM.I8120PM_GetRatioCMD(Globals.Main_Slot, PMID);
+            if (rVal != 0)
             {
                 if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
                 {
@@ -678,15 +679,15 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             // is not checked here.
             if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
             {
-                ErrStr = string.Format("電錶的 Meter, PT 以及 CT ratio 已經修改成功!");
+                ErrStr = "電錶的 Meter, PT 以及 CT ratio 已經修改成功!";
             }
             else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)
             {
-                ErrStr = string.Format("电表的 Meter, PT 以及 CT ratio 已经修改成功!");
+                ErrStr = "电表的 Meter, PT 以及 CT ratio 已经修改成功!";
             }
             else
             {
-                ErrStr = string.Format("The Meter, PT and CT ratio have been changed successfully!");
+                ErrStr = "The Meter, PT and CT ratio have been changed successfully!";
             }
             MessageBox.Show(ErrStr, "Power Meter Master Utility", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
         }
@@ -704,7 +705,8 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
                 return;
             PMID = Globals.Main_PMIDArray[ComboBox_PowerMeterID.SelectedIndex];
             // Stops if the query command fails, so the label keeps its previous text.
-            var rVal_ = I8120PM.I8120PM_GetPMFirmVerCMD(Globals.Main_Slot, PMID); uint rVal = rVal_; if (rVal != 0)
+            uint rVal = I8120PM.I8120PM_GetPMFirmVerCMD(Globals.Main_Slot, PMID);
+            if (rVal != 0)
             {
                 if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
                 {
@@ -844,15 +846,15 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             // until the dialog is reopened with refreshed globals.
             if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
             {
-                ErrStr = string.Format("電錶的軟體站號已經修改成功!");
+                ErrStr = "電錶的軟體站號已經修改成功!";
             }
             else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)
             {
-                ErrStr = string.Format("电表的软件站号已经修改成功!");
+                ErrStr = "电表的软件站号已经修改成功!";
             }
             else
             {
-                ErrStr = string.Format("The ID have been changed successfully!");
+                ErrStr = "The ID have been changed successfully!";
             }
             MessageBox.Show(ErrStr, "Power Meter Master Utility", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
         }
