@@ -49,7 +49,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 		/// </summary>
 		private void CForm_Parameter_Activated(object sender, System.EventArgs e)
 		{
-			uint DllVersion,ret;
+			uint Version,ret;
 			uint Time=0x00;
 			byte BaudRate=0x00;
 			string Str;
@@ -68,18 +68,18 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
 			// Each nibble becomes one digit, and only the low 12 bits are used. For example,
 			// 0x0123 shows as "1.23".
-			DllVersion=I8120PM.I8120PM_GetFirmwareVersion(Globals.Main_Slot);
+			Version=I8120PM.I8120PM_GetFirmwareVersion(Globals.Main_Slot);
 			Str=String.Format("{0}.{1}{2}",
-				(byte) (DllVersion >> 8)&0x0F,
-				(byte) (DllVersion >> 4)&0x0F,
-				(byte) DllVersion&0x0F);
+				(byte) (Version >> 8)&0x0F,
+				(byte) (Version >> 4)&0x0F,
+				(byte) Version&0x0F);
 			TBox_FirmwareVer.Text=Str;
 			
-			DllVersion=I8120PM.I8120PM_GetDLLVersion();
+			Version=I8120PM.I8120PM_GetDLLVersion();
 			Str=String.Format("{0}.{1}{2}",
-				(byte) (DllVersion >> 8)&0x0F,
-				(byte) (DllVersion >> 4)&0x0F,
-				(byte) DllVersion&0x0F);
+				(byte) (Version >> 8)&0x0F,
+				(byte) (Version >> 4)&0x0F,
+				(byte) Version&0x0F);
 			TBox_DLLVer.Text=Str;
 
 			ret=I8120PM.I8120PM_GetAutoRespTime(Globals.Main_Slot,ref Time);
@@ -98,7 +98,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 			}
 			else
 				// The baud code is used directly as the combo index: 0 = 125K, 1 = 250K, 2 = 500K.
-				ComboBox_BaudRate.SelectedIndex=(int)BaudRate;
+				ComboBox_BaudRate.SelectedIndex=BaudRate;
 
 			//Get Set The Power Meter.
 			ret = I8120PM.I8120PM_GetPMIDs(Globals.Main_Slot,ref PMIDCount,PMIDArray);
@@ -156,7 +156,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 				return;
 			byte BaudRate = Convert.ToByte(ComboBox_BaudRate.SelectedIndex);
 
-			ret=I8120PM.I8120PM_SetBaudRate(Globals.Main_Slot,(byte)BaudRate);
+			ret=I8120PM.I8120PM_SetBaudRate(Globals.Main_Slot,BaudRate);
 			if (ret !=0)
 			{
 				MessageBox.Show("Set BaudRate Error(" + Convert.ToString(ret) + ")!");
