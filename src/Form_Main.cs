@@ -73,11 +73,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
             // Traditional Chinese
             if (strUICulture == "zh-TW" || iLCID == 0x0404)		// zh-TW
-            { Globals.MainLanguage = 0; }
+            { Globals.MainLanguage = (int)ProgLanguage.S_CHT; }
 
             // Simplified Chinese
             else if (strUICulture == "zh-CN" || iLCID == 0x0804)    // zh-CN
-            { Globals.MainLanguage = 1; }
+            { Globals.MainLanguage = (int)ProgLanguage.S_CHS; }
 
             // English
             else											    // en-US
@@ -117,11 +117,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             // activation keeps every other button disabled.
             if (Ret != 0)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("取得電錶管理列表發生錯誤!(" + Convert.ToString(Ret) + ")!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("取得电表管理列表发生错误!(" + Convert.ToString(Ret) + ")!");
                 }
@@ -168,11 +168,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
         {
             if (IsActive != 1)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("I-8120W 尚未啟用!!\n請先啟用 I-8120W!!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("I-8120W 尚未启用!!\n请先启用 I-8120W!!");
                 }
@@ -198,11 +198,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
             if (Ret != 0)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("取得電錶管理列表發生錯誤!(" + Convert.ToString(Ret) + ")!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("取得电表管理列表发生错误!(" + Convert.ToString(Ret) + ")!");
                 }
@@ -245,11 +245,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
         {
             if (IsActive != 1)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("I-8120W 尚未啟用!!\n請先啟用 I-8120W!!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("I-8120W 尚未启用!!\n请先启用 I-8120W!!");
                 }
@@ -275,11 +275,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
         {
             if (IsActive != 1)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("I-8120W 尚未啟用!!\n請先啟用 I-8120W!!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("I-8120W 尚未启用!!\n请先启用 I-8120W!!");
                 }
@@ -305,11 +305,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
         {
             if (IsActive != 1)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("I-8120W 尚未啟用!!\n請先啟用 I-8120W!!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("I-8120W 尚未启用!!\n请先启用 I-8120W!!");
                 }
@@ -344,11 +344,11 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
         {
             if (IsActive != 1)
             {
-                if (Globals.MainLanguage == 0)	// Chinese Traditional
+                if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                 {
                     MessageBox.Show("I-8120W 尚未啟用!!\n請先啟用 I-8120W!!");
                 }
-                else if (Globals.MainLanguage == 1)	// Chinese Simplified
+                else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)	// Chinese Simplified
                 {
                     MessageBox.Show("I-8120W 尚未启用!!\n请先启用 I-8120W!!");
                 }
@@ -486,7 +486,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 
                 for (uint j = 0; j < 9; j++)
                 {
-                    if (Globals.MainLanguage == 0)	// Chinese Traditional
+                    if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)	// Chinese Traditional
                     {
                         switch (j)
                         {
@@ -510,7 +510,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
                                 break;
                         }
                     }
-                    else if (Globals.MainLanguage == 1)    // Chinese Simplified
+                    else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)    // Chinese Simplified
                     {
                         switch (j)
                         {
