@@ -47,7 +47,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             Ui.Click(d, "Button_ChangePowerMeterID");
         }
 
-        // Job 14: the dialog opens with the known meters and the ID lists at 0x00.
+        // The dialog opens with the known meters and the ID lists at 0x00.
         [Fact]
         public void Open_ListsTheKnownMeters()
         {
@@ -62,7 +62,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 });
         }
 
-        // Job 15: Read From Power Meter shows the chosen meter's ratios.
+        // Read From Power Meter shows the chosen meter's ratios.
         [Fact]
         public void ReadRatios_ShowsTheChosenMetersRatios()
         {
@@ -80,7 +80,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 16: Write to Power Meter writes the three ratios, and the readings follow them.
+        // Write to Power Meter writes the three ratios, and the readings follow them.
         [Fact]
         public void WriteRatios_WritesAndTheReadingsFollow()
         {
@@ -149,7 +149,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 17: Read Firmware Version shows the chosen meter's firmware.
+        // Read Firmware Version shows the chosen meter's firmware.
         [Fact]
         public void ReadFirmware_ShowsTheMetersVersion()
         {
@@ -161,7 +161,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 });
         }
 
-        // Job 18: Change to New ID moves the meter at the old ID to the new one.
+        // Change to New ID moves the meter at the old ID to the new one.
         [Fact]
         public void ChangeID_MovesTheMeter()
         {

@@ -9,7 +9,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
     {
         const string NotActive = "I-8120W does not activate!!\nPlease activate I-8120W first!!";
 
-        // Job 1: the window opens, in the language of the current culture.
+        // The window opens, in the language of the current culture.
         [Theory]
         [InlineData("zh-TW", "I-8120W 尚未啟用!!\n請先啟用 I-8120W!!")]
         [InlineData("zh-CN", "I-8120W 尚未启用!!\n请先启用 I-8120W!!")]
@@ -35,7 +35,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 2: the slot list picks slot 1 to 8.
+        // The slot list picks slot 1 to 8.
         [Fact]
         public void Slot_ListSetsTheSlot()
         {
@@ -47,7 +47,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 3: Active lists the module's meters in module order.
+        // Active lists the module's meters in module order.
         [Fact]
         public void Active_ListsTheModulesMeters()
         {
@@ -71,7 +71,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 4: before a successful Active every other button refuses.
+        // Before a successful Active every other button refuses.
         [Fact]
         public void Buttons_BeforeActiveRefuse()
         {

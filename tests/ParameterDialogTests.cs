@@ -27,7 +27,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             return ids.Take(count).ToArray();
         }
 
-        // Job 10: the dialog shows the module's settings.
+        // The dialog shows the module's settings.
         [Fact]
         public void Open_ShowsTheModulesSettings()
         {
@@ -49,7 +49,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 11: Set Baud Rate stores the chosen rate.
+        // Set Baud Rate stores the chosen rate.
         [Fact]
         public void SetBaudRate_StoresTheChosenRate()
         {
@@ -71,7 +71,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 12: Set Time stores a decimal time.
+        // Set Time stores a decimal time.
         [Fact]
         public void SetTime_StoresTheTime()
         {
@@ -113,7 +113,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 13: Set Power Meter stores the checked IDs, ascending.
+        // Set Power Meter stores the checked IDs, ascending.
         [Fact]
         public void SetPowerMeter_StoresTheCheckedIDs()
         {

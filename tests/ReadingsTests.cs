@@ -9,7 +9,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
     {
         static string Channel(Ui ui, int n) { return Ui.Find<TextBox>(ui.Main, "TBox_CH" + n).Text; }
 
-        // Job 5: Reset reads the module's meter list again.
+        // Reset reads the module's meter list again.
         [Fact]
         public void Reset_RebuildsTheListFromTheModule()
         {
@@ -21,7 +21,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 6: readings move while auto response runs, and stand still after Stop and after Reset.
+        // Readings move while auto response runs, and stand still after Stop and after Reset.
         [Fact]
         public void StartAndStop_MoveAndHoldTheReadings()
         {
@@ -49,7 +49,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 7: the chosen meter's nine values fill each channel box.
+        // The chosen meter's nine values fill each channel box.
         [Fact]
         public void LiveReadings_ShowTheChosenMetersValues()
         {
@@ -84,7 +84,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 8: the bus lamp is on, and each row shows whether its meter answers.
+        // The bus lamp is on, and each row shows whether its meter answers.
         [Fact]
         public void StatusLamps_ShowTheBusAndEachMeter()
         {
@@ -99,7 +99,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             }
         }
 
-        // Job 9: closing the window closes the module.
+        // Closing the window closes the module.
         [Fact]
         public void Close_ClosesTheModule()
         {
