@@ -89,7 +89,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 SetRatios(0x01, 1, 100, 5);
                 Ui.Click(ui.Main, "Btn_Start");
                 ui.Choose(0);
-                Assert.StartsWith("V: 111.00000", Ui.Find<TextBox>(ui.Main, "TBox_CH1").Text);
+                Assert.StartsWith("V: 111.00000", ui.Channel(1));
                 ui.Answers.Enqueue(DialogResult.Yes);
                 ui.InDialog<CForm_AdvancedParameter>("Button_AdvancedParameter", d =>
                 {
@@ -102,7 +102,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 Assert.Equal(new ushort[] { 2, 150, 5 }, Ratios(0x01));
                 Assert.Equal(new[] { WriteAsk, "The Meter, PT and CT ratio have been changed successfully!" }, ui.Messages);
                 Ui.Pump(700);
-                Assert.StartsWith("V: 166.50000", Ui.Find<TextBox>(ui.Main, "TBox_CH1").Text);
+                Assert.StartsWith("V: 166.50000", ui.Channel(1));
             }
         }
 

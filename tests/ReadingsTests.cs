@@ -7,8 +7,6 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
 {
     public class ReadingsTests
     {
-        static string Channel(Ui ui, int n) { return Ui.Find<TextBox>(ui.Main, "TBox_CH" + n).Text; }
-
         // Reset reads the module's meter list again.
         [Fact]
         public void Reset_RebuildsTheListFromTheModule()
@@ -29,22 +27,22 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             {
                 Ui.Click(ui.Main, "Btn_Start");
                 ui.Choose(0);
-                string before = Channel(ui, 1);
+                string before = ui.Channel(1);
                 Ui.Pump(700);
-                Assert.NotEqual(before, Channel(ui, 1));
+                Assert.NotEqual(before, ui.Channel(1));
 
                 Ui.Click(ui.Main, "Btn_Stop");
                 Ui.Pump(700);
-                before = Channel(ui, 1);
+                before = ui.Channel(1);
                 Ui.Pump(700);
-                Assert.Equal(before, Channel(ui, 1));
+                Assert.Equal(before, ui.Channel(1));
 
                 Ui.Click(ui.Main, "Btn_Start");
                 Ui.Click(ui.Main, "Btn_ResetFirmware");
                 Ui.Pump(700);
-                before = Channel(ui, 1);
+                before = ui.Channel(1);
                 Ui.Pump(700);
-                Assert.Equal(before, Channel(ui, 1));
+                Assert.Equal(before, ui.Channel(1));
                 Assert.Empty(ui.Messages);
             }
         }
@@ -60,16 +58,16 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
                 string[] names = { "V: ", "I: ", "kW: ", "kvar: ", "kVA: ", "PF: ", "kWh : ", "kvarh : ", "kVAh : " };
                 for (int n = 1; n <= 4; n++)
                 {
-                    string[] lines = Channel(ui, n).Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    string[] lines = ui.Channel(n).Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
                     Assert.Equal(names, lines.Select(l => l.Substring(0, l.IndexOf(':') + 2)).ToArray());
                 }
                 float[] values = new float[36];
                 ushort count = 0;
                 I8120PM.I8120PM_ReadAllData_FLOAT(Ui.Slot, 0x01, ref count, values);
-                string first = Channel(ui, 1).Split('\r')[0];
+                string first = ui.Channel(1).Split('\r')[0];
                 Assert.Equal(string.Format("V: {0:0.00000}", values[0]), first);
                 ui.Choose(1);
-                Assert.NotEqual(first, Channel(ui, 1).Split('\r')[0]);
+                Assert.NotEqual(first, ui.Channel(1).Split('\r')[0]);
             }
         }
 
@@ -80,7 +78,7 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             {
                 Ui.Click(ui.Main, "Btn_Start");
                 Ui.Pump(700);
-                Assert.Equal("", Channel(ui, 1) + Channel(ui, 2) + Channel(ui, 3) + Channel(ui, 4));
+                Assert.Equal("", ui.Channel(1) + ui.Channel(2) + ui.Channel(3) + ui.Channel(4));
             }
         }
 

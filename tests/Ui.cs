@@ -111,6 +111,9 @@ namespace PAC_CAN_Power_Meter_Utility_XPe.Tests
             Pump(700);
         }
 
+        /// <summary>The text of the main window's channel box n (1 to 4).</summary>
+        public string Channel(int n) { return Find<TextBox>(Main, "TBox_CH" + n).Text; }
+
         public string[] Rows()
         {
             return Find<ListView>(Main, "ListView_AllMeter").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
