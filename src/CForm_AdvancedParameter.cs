@@ -430,15 +430,15 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
             {
                 if (Globals.MainLanguage == (int)ProgLanguage.S_CHT)
                 {
-                    ErrStr = string.Format("發送查詢Ratio命令時，發生錯誤！ (電錶ID = 0x{0}) Error : {1}", PMID.ToString("X2"), rVal.ToString());
+                    ErrStr = string.Format("發送查詢Ratio命令時，發生錯誤！ (電錶ID = 0x{0}) Error : {1}", PMID.ToString("X2"), rVal);
                 }
                 else if (Globals.MainLanguage == (int)ProgLanguage.S_CHS)
                 {
-                    ErrStr = string.Format("发送查询Ratio命令时，发生错误！ (电表ID = 0x{0}) Error : {1}", PMID.ToString("X2"), rVal.ToString());
+                    ErrStr = string.Format("发送查询Ratio命令时，发生错误！ (电表ID = 0x{0}) Error : {1}", PMID.ToString("X2"), rVal);
                 }
                 else
                 {
-                    ErrStr = string.Format("Getting Meter Ratio Command from Power Meter(ID = 0x{0}) Error : {1}", PMID.ToString("X2"), rVal.ToString());
+                    ErrStr = string.Format("Getting Meter Ratio Command from Power Meter(ID = 0x{0}) Error : {1}", PMID.ToString("X2"), rVal);
                 }
                 MessageBox.Show(ErrStr, "Power Meter Master Utility", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
