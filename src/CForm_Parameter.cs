@@ -70,16 +70,16 @@ namespace PAC_CAN_Power_Meter_Utility_XPe
 			// 0x0123 shows as "1.23".
 			Version=I8120PM.I8120PM_GetFirmwareVersion(Globals.Main_Slot);
 			Str=String.Format("{0}.{1}{2}",
-				(byte) (Version >> 8)&0x0F,
-				(byte) (Version >> 4)&0x0F,
-				(byte) Version&0x0F);
+				(Version >> 8)&0x0F,
+				(Version >> 4)&0x0F,
+				Version&0x0F);
 			TBox_FirmwareVer.Text=Str;
 			
 			Version=I8120PM.I8120PM_GetDLLVersion();
 			Str=String.Format("{0}.{1}{2}",
-				(byte) (Version >> 8)&0x0F,
-				(byte) (Version >> 4)&0x0F,
-				(byte) Version&0x0F);
+				(Version >> 8)&0x0F,
+				(Version >> 4)&0x0F,
+				Version&0x0F);
 			TBox_DLLVer.Text=Str;
 
 			ret=I8120PM.I8120PM_GetAutoRespTime(Globals.Main_Slot,ref Time);
